@@ -1,0 +1,30 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityEngine.UI;
+using BooOps = Boo.Lang.Runtime.RuntimeServices;
+using UnityScript.Lang;
+
+
+[global::System.Serializable]
+public class BackButton : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.UI.Button backButton;
+	public UnityEngine.CanvasGroup interactableButton;
+	public BackButton() {}
+	
+	public virtual new void Update()
+	{
+		var agreeYes = true;
+		// Escape is the device back key. It clicks only when both the button and its canvas group
+		// are interactable.
+		if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape) && backButton.interactable == agreeYes && interactableButton.interactable == agreeYes)
+		{
+			backButton.onClick.Invoke();
+		}
+	}
+	
+	public virtual new void Main()
+	{
+	}
+}
