@@ -75,10 +75,8 @@ public class Localization : MonoBehaviour {
         // When nothing has been saved, GetString returns an empty string and the language is left
         // to ChangeLanguage's own handling.
         thisLanguageManager.ChangeLanguage(PlayerPrefs.GetString("SelectLanguageId"));
-        SwitchLanguage();
-        // The index is drawn after SwitchLanguage, so the first call uses the default 0 and shows
-        // the first entry, not a random one.
         randomFunnyText = Random.Range(0, funnyText.Length);
+        SwitchLanguage();
 	}
 	
     /// <summary>

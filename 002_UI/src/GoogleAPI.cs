@@ -42,6 +42,7 @@ public class GoogleAPI : MonoBehaviour {
 				}
 				GameObject.Find("AllScreen").SendMessage("UnlockTrophy");
 				GameObject.Find("AllScreen").SendMessage("CheckCharacter");
+				GetScore();
 			}
 			else{
 				Debug.Log("Найдена ошибка в подключении");

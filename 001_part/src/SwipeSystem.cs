@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// A drag of the finger to the left brings the next item of obj in view, one to the right the item
+/// before; it stops at either end.
+/// </summary>
+public class SwipeSystem : MonoBehaviour {
+
+	public Transform[] obj;
+	public float minSwipe = 50f;
+	float startX;
+
+	void Update () {
+		if (Input.GetMouseButtonDown(0)) startX = Input.mousePosition.x;
+		if (Input.GetMouseButtonUp(0)) {
+			float swipe = Input.mousePosition.x - startX;
+			if (swipe < -minSwipe && SwipeControl.currentValue < obj.Length - 1) SwipeControl.currentValue++;
+			else if (swipe > minSwipe && SwipeControl.currentValue > 0) SwipeControl.currentValue--;
+		}
+	}
+}
