@@ -13,9 +13,8 @@ public abstract class GameTest
 	protected static void Start(params object[] prefs)
 	{
 		Host.Reset();
-		Host.prefsFile = null;
 		foreach (FieldInfo field in typeof(AllScreen).Assembly.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
-			if (!field.IsLiteral && !field.IsInitOnly && !field.FieldType.IsGenericTypeDefinition && !field.DeclaringType.IsGenericType)
+			if (!field.IsLiteral && !field.IsInitOnly)
 				field.SetValue(null, field.FieldType.IsValueType ? System.Activator.CreateInstance(field.FieldType) : null);
 		for (int i = 0; i < prefs.Length; i += 2)
 			if (prefs[i + 1] is int n) PlayerPrefs.SetInt((string)prefs[i], n);
