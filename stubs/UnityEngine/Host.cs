@@ -31,7 +31,6 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in objects.ToArray()) Object.Destroy(go);
-			objects.Clear();
 			coroutines.Clear();
 			time = 0;
 			frameCount = 0;
