@@ -36,26 +36,31 @@ public static class Scene
 
 	static AudioClip Clip(string name, float seconds) { return AudioClip.Create(name, (int)(seconds * 44100), 1, 44100, false); }
 
-	// A screen that Fade opens and hides: the named object stays, its window is the child that Fade switches.
-	static GameObject Screen(string name, bool fadedOut, out GameObject window)
+	// Fade on go, switching screen, starting faded out or shown.
+	static void Fader(GameObject go, GameObject screen, bool fadedOut)
 	{
-		GameObject screen = Make(name);
-		window = Make(name + "Window", screen, !fadedOut);
-		Fade fade = screen.AddComponent<Fade>();
-		fade.screen = window;
-		fade.canvasGroup = screen.AddComponent<CanvasGroup>();
+		Fade fade = go.AddComponent<Fade>();
+		fade.screen = screen;
+		fade.canvasGroup = go.AddComponent<CanvasGroup>();
 		fade.canvasGroup.alpha = fadedOut ? 0f : 1f;
 		fade.canvasGroup.interactable = !fadedOut;
 		fade.speedFadeIn = fade.speedFadeOut = 0.25f;
+	}
+
+	// A screen that Fade opens and hides: the named object stays, its window is the child that Fade switches.
+	static GameObject Screen(string name, out GameObject window)
+	{
+		GameObject screen = Make(name);
+		window = Make(name + "Window", screen, false);
+		Fader(screen, window, true);
 		return screen;
 	}
 
 	// A screen that fades itself in and out.
 	static GameObject WhiteScreen(string name, GameObject parent)
 	{
-		GameObject screen = Screen(name, false, out GameObject window);
-		screen.transform.parent = parent?.transform;
-		screen.GetComponent<Fade>().screen = screen;
+		GameObject screen = Make(name, parent);
+		Fader(screen, screen, false);
 		return screen;
 	}
 
@@ -179,7 +184,7 @@ public static class Scene
 		}
 
 		// Pause: the screen, its resume button and countdown, and the button that opens it.
-		GameObject screenPause = Screen("ScreenPause", true, out GameObject pauseWindow);
+		GameObject screenPause = Screen("ScreenPause", out GameObject pauseWindow);
 		screenPause.AddComponent<Animator>();
 		PauseScreen pauseScreen = screenPause.AddComponent<PauseScreen>();
 		pauseScreen.ScreenPause = screenPause.GetComponent<CanvasGroup>();
@@ -191,7 +196,7 @@ public static class Scene
 		pauseOff.onClick.AddListener(() => GameObject.Find("ScreenPause").SendMessage("PauseOff"));
 
 		// Last chance window.
-		GameObject lastChanceScreen = Screen("LastChance", true, out GameObject lastWindow);
+		GameObject lastChanceScreen = Screen("LastChance", out GameObject lastWindow);
 		lastChanceScreen.AddComponent<Animator>();
 		LastChance lastChance = lastChanceScreen.AddComponent<LastChance>();
 		lastChance.all = Make<Text>("LastChanceCheck", lastWindow);
@@ -223,8 +228,10 @@ public static class Scene
 		openChar.onOpenBox = Clip("OnOpenBox", 1f);
 		openChar.charMass = box;
 		openChar.showPos = Make("ShowPos", screenOpenChar).transform;
-		foreach (string button in new[] { "buttonGive", "buttonClose", "buttonRetry", "buttonShare" })
-			typeof(OpenChar).GetField(button).SetValue(openChar, Make<Button>("Box" + button.Substring(6), screenOpenChar).gameObject);
+		openChar.buttonGive = Make<Button>("BoxGive", screenOpenChar).gameObject;
+		openChar.buttonClose = Make<Button>("BoxClose", screenOpenChar).gameObject;
+		openChar.buttonRetry = Make<Button>("BoxRetry", screenOpenChar).gameObject;
+		openChar.buttonShare = Make<Button>("BoxShare", screenOpenChar).gameObject;
 		openChar.ifCharOpen = Make("IfCharOpen", screenOpenChar);
 		openChar.nameChar = Make<Text>("BoxCharName", screenOpenChar).gameObject;
 		openChar.nameColl = Make<Text>("BoxCollectName", screenOpenChar).gameObject;
