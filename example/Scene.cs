@@ -84,7 +84,7 @@ public static class Scene
 
 		GameObject tapScore = Make("tapScore");
 		tapScore.AddComponent<CharacterList>();
-		tapScore.AddComponent<TapScore>();
+		TapScore score = tapScore.AddComponent<TapScore>();
 		Make<Text>("Money");
 		Make<Animator>("GUI");
 		AudioSource mass = Make<AudioSource>("MassSource");
@@ -144,6 +144,7 @@ public static class Scene
 			person[i] = Make(characters[i] + "Person");
 			person[i].AddComponent<HealthEnemy>().liveMinus = Clip("LiveMinus", 0.3f);
 			person[i].AddComponent<Animator>();
+			person[i].AddComponent<BoxCollider>();
 			Host.KeepOut(person[i]);
 		}
 		swipeChar.AddComponent<SwipeSystem>().obj = swipeChar.transform.Children().ToArray();
@@ -218,6 +219,7 @@ public static class Scene
 		screenScoreNames.scoreText = new[] { "CollectName", "CharName", "NameLevelCount", "NameLevel" }.Select(n => named[n].GetComponent<Text>()).ToArray();
 		Text scoreText = Make<Text>("ScoreText", screenScore);
 		scoreText.gameObject.AddComponent<ScoreReplace>();
+		score.scoreText = scoreText;
 		scoreText.gameObject.AddComponent<Animator>();
 
 		GameObject screenOpenChar = Make("ScreenOpenChar", null, false);

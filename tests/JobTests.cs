@@ -94,6 +94,7 @@ public class JobTests : GameTest
 	public void BoxOpensARandomCharacterForCoins()
 	{
 		Start("Money Count", 250);
+		Assert.Equal("250", TextOf("Money"));
 		Do("on ScreenScore", "on ScreenOpenChar", "send ScreenOpenChar OpenGiveChar", "send ScreenOpenChar OpenBox");
 		int opened = OpenChar.randomChar;
 		Assert.InRange(opened, 1, 24);
@@ -312,7 +313,6 @@ public class JobTests : GameTest
 	{
 		Start();
 		RandomGameColor colors = Get("Main Camera").GetComponent<RandomGameColor>();
-		Do("send Main Camera ChangeColor 0");
 		Assert.Equal(colors.allColor[0], Camera.main.backgroundColor);
 		Do("send Main Camera ChangeColor 50", "wait 0.5");
 		Assert.InRange(Camera.main.backgroundColor.r, 0.05f, 0.11f);
@@ -328,6 +328,13 @@ public class JobTests : GameTest
 		GameObject[] spawned = { GameObject.Find("BasketballPerson(Clone)"), GameObject.Find("BookPerson(Clone)") };
 		Assert.Contains(spawned, p => p != null);
 		Assert.All(spawned.Where(p => p != null), p => Assert.Equal(1f, p.transform.position.z));
+		GameObject tapped = spawned.First(p => p != null);
+		TapScore.scoreCount = 49;
+		Do("tap " + tapped.name, "wait 0.5");
+		Assert.Equal("50", TextOf("ScoreText"));
+		Assert.Equal(50, PlayerPrefs.GetInt("High Score"));
+		Assert.True(tapped == null);
+		Assert.InRange(Camera.main.backgroundColor.r, 0.05f, 0.11f);
 		Do("send AllScreen GiveLastChance", "wait 0.5", "send LastChance GiveOneLive ads", "wait 3.5");
 		Assert.All(spawned, p => Assert.True(p == null));
 	}

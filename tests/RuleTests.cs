@@ -174,6 +174,15 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
+	public void ATapWhilePlayIsHeldScoresNothing()
+	{
+		Start("firstSelectChar", 0);
+		Do("send PlaceScene StartSpawn", "wait 1", "click PauseMenuButton", "tap DefaultCharPerson(Clone)");
+		Assert.Equal(0, TapScore.scoreCount);
+		Assert.NotNull(GameObject.Find("DefaultCharPerson(Clone)"));
+	}
+
+	[Fact]
 	public void SpawningHoldsDuringPauseAndRunsOneLoop()
 	{
 		Start("firstSelectChar", 0);
