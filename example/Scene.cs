@@ -258,7 +258,8 @@ public static class Scene
 
 		// The objects the scripts find by name, with the game-wide scripts.
 		GameObject allScreen = Make("AllScreen");
-		allScreen.AddComponent<AllScreen>().selectLevel = selectLevel;
+		AllScreen all = allScreen.AddComponent<AllScreen>();
+		all.selectLevel = selectLevel;
 		Localization localization = allScreen.AddComponent<Localization>();
 		localization.funnyText = new[] { "Funny.1", "Funny.2", "Funny.3" };
 		foreach (FieldInfo field in typeof(Localization).GetFields().Where(f => f.FieldType == typeof(Text)))
@@ -299,10 +300,12 @@ public static class Scene
 		foreach (string lang in new[] { "en", "ru" })
 		{
 			h button = Make<h>("Lang" + lang, settings);
+			button.gameObject.AddComponent<Button>().onClick.AddListener(() => all.SelectLanguage(lang));
 			button.selected = lang;
 			button.image = Picture("Lang" + lang + "Image", button.gameObject);
 			button.imageOff = Picture("Lang" + lang + "Selected", button.gameObject);
 		}
+		all.langButton = new[] { "en", "ru" }.Select(lang => named["Lang" + lang].GetComponent<h>()).ToArray();
 		HealthView hearts = Make<RawImage>("Hearts").gameObject.AddComponent<HealthView>();
 		hearts.imgHeart = Enumerable.Range(0, 4).Select(i => new Texture("Hearts" + (3 - i))).ToArray();
 		AudioFadeOut track = Make<AudioSource>("Track").gameObject.AddComponent<AudioFadeOut>();

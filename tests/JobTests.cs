@@ -150,14 +150,20 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void TextsComeInTheSavedLanguage()
+	public void TextsComeInTheChosenAndSavedLanguage()
 	{
 		Start();
 		Assert.Equal("Tap to start", TextOf("startGame"));
-		Start("SelectLanguageId", "ru");
+		Assert.True(Get("LangenSelected").GetComponent<Image>().enabled);
+		Assert.Equal(0.6f, Get("LangruImage").GetComponent<Image>().color.a);
+		Do("on Settings", "click Langru");
 		Assert.Equal("Нажми, чтобы начать", TextOf("startGame"));
 		Assert.Equal("Спящий режим", TextOf("settingsSleep"));
-		Do("on Settings", "send Langen LangSelected ru", "send Langru LangSelected ru");
+		Assert.True(Get("LangruSelected").GetComponent<Image>().enabled);
+		Assert.False(Get("LangenSelected").GetComponent<Image>().enabled);
+
+		Start("SelectLanguageId", PlayerPrefs.GetString("SelectLanguageId"));
+		Assert.Equal("Нажми, чтобы начать", TextOf("startGame"));
 		Assert.True(Get("LangruSelected").GetComponent<Image>().enabled);
 		Assert.Equal(1f, Get("LangruImage").GetComponent<Image>().color.a);
 		Assert.False(Get("LangenSelected").GetComponent<Image>().enabled);

@@ -3,8 +3,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Receives the game-wide messages: it restores the saved choices at start, keeps the connection
-/// flag, opens cups and reports achievements, fills the score screen, and opens the last chance and
-/// the pause screen.
+/// flag, switches the language, opens cups and reports achievements, fills the score screen, and
+/// opens the last chance and the pause screen.
 /// </summary>
 public class AllScreen : MonoBehaviour {
 
@@ -14,6 +14,7 @@ public class AllScreen : MonoBehaviour {
 	static public bool lastChangeNull;
 
 	public SelectLevel selectLevel;
+	public h[] langButton;
 
 	/// <summary>
 	/// Slots that SaveCharacterSelect never wrote come back empty (666).
@@ -31,6 +32,18 @@ public class AllScreen : MonoBehaviour {
 	void Start () {
 		selectLevel.LoadLevel();
 		GameObject.Find("PlaceScene").SendMessage("ReplaceSpawnPoints");
+		foreach (h button in langButton) button.SendMessage("LangSelected", PlayerPrefs.GetString("SelectLanguageId", "en"));
+	}
+
+	/// <summary>
+	/// A language button's click: the language is saved, the texts switch to it and its button is
+	/// highlighted.
+	/// </summary>
+	public void SelectLanguage (string language) {
+		PlayerPrefs.SetString("SelectLanguageId", language);
+		Localization.thisLanguageManager.ChangeLanguage(language);
+		gameObject.SendMessage("SwitchLanguage");
+		foreach (h button in langButton) button.SendMessage("LangSelected", language);
 	}
 
 	void testConnection () {
