@@ -67,7 +67,7 @@ public static class Scene
 	static Button Opener(string name, GameObject parent, GameObject screen)
 	{
 		Button button = Make<Button>(name, parent);
-		button.onClick.AddListener(() => screen.SetActive(true));
+		button.onClick.AddListener(() => { screen.SetActive(true); screen.SendMessage("CheckStatus"); });
 		return button;
 	}
 
@@ -147,7 +147,7 @@ public static class Scene
 			person[i].AddComponent<BoxCollider>();
 			Host.KeepOut(person[i]);
 		}
-		swipeChar.AddComponent<SwipeSystem>().obj = swipeChar.transform.Children().ToArray();
+		select.massCharacter = swipeChar.AddComponent<SwipeSystem>().obj = swipeChar.transform.Children().ToArray();
 		select.massPersonSpawn = person;
 
 		// Level screen and the levels with their spawn points.
@@ -331,16 +331,22 @@ public static class Scene
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0) return null;
 		string rest = string.Join(" ", words.Skip(1));
+		// The object named: for send, the longest leading words that name one; then the method and its value.
+		int n = words.Length - 1;
+		if (words[0] == "send") while (n > 2 && Get(string.Join(" ", words.Skip(1).Take(n - 1))) == null) n--;
+		string name = words[0] == "send" ? string.Join(" ", words.Skip(1).Take(n - 1)) : rest;
+		GameObject target = Get(name);
+		if (target == null && new[] { "show", "tap", "click", "send", "on", "off" }.Contains(words[0])) return name + ": none";
 		switch (words[0])
 		{
-			case "show": return Show(Get(rest));
+			case "show": return Show(target);
 			case "wait": Host.Wait(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture)); return null;
 			case "click":
-				Button button = Get(rest).GetComponent<Button>();
+				Button button = target.GetComponent<Button>();
 				if (button.gameObject.activeInHierarchy && button.interactable) button.onClick.Invoke();
 				break;
 			case "tap":
-				Transform tapped = Get(rest).transform;
+				Transform tapped = target.transform;
 				Collider under = new[] { tapped }.Concat(tapped.Children()).Select(t => t.GetComponent<Collider>()).FirstOrDefault(c => c != null && c.gameObject.activeInHierarchy);
 				Host.Finger(true, under, 0f);
 				Host.Frame();
@@ -352,13 +358,9 @@ public static class Scene
 				Host.Finger(false, null, rest == "left" ? 100f : 900f);
 				break;
 			case "key": Host.Press(Enum.Parse<KeyCode>(rest)); break;
-			case "on": Get(rest).SetActive(true); break;
-			case "off": Get(rest).SetActive(false); break;
+			case "on": target.SetActive(true); break;
+			case "off": target.SetActive(false); break;
 			case "send":
-				// The longest leading words that name an object; then the method and its value.
-				int n = words.Length - 1;
-				while (n > 2 && Get(string.Join(" ", words.Skip(1).Take(n - 1))) == null) n--;
-				GameObject target = Get(string.Join(" ", words.Skip(1).Take(n - 1)));
 				string value = words.Length > n + 1 ? words[n + 1] : null;
 				target.SendMessage(words[n], int.TryParse(value, out int i) ? i : bool.TryParse(value, out bool b) ? b : (object)value);
 				break;
@@ -372,6 +374,9 @@ public static class Scene
 	{
 		List<string> seen = new List<string> { go.name + ":", go.activeInHierarchy ? "active" : "closed" };
 		if (go.GetComponent<Text>() is Text text) seen.Add("text=\"" + text.text + "\"");
+		if (go.GetComponent<Text>() is Text spaced && go.GetComponent<BaseMeshEffect>() != null)
+			seen.Add("letters x=" + string.Join(",", Host.Mesh(spaced).Where((v, i) => i % 6 == 0).Select(v => v.position.x)));
+		if (go.GetComponent<MeshFilter>() is MeshFilter quad) seen.Add("colors=" + string.Join(" ", quad.mesh.colors));
 		if (go.GetComponent<Button>() is Button button) seen.Add("interactable=" + button.interactable);
 		if (go.GetComponent<CanvasGroup>() is CanvasGroup group) seen.Add("alpha=" + Math.Round(group.alpha, 2) + " interactable=" + group.interactable);
 		if (go.GetComponent<Image>() is Image image) seen.Add("sprite=" + image.sprite?.name + " color=" + image.color + " enabled=" + image.enabled);

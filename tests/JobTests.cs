@@ -82,6 +82,7 @@ public class JobTests : GameTest
 		Assert.Equal(1, Flag(1));
 		Assert.Equal(1, Flag(28));
 		Assert.Equal(1150, PlayerPrefs.GetInt("Money Count"));
+		Assert.Equal(1150, TapScore.moneyCount);
 		Assert.True(Active("AppleUnlock"));
 
 		Start();

@@ -59,12 +59,16 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void SwipeStopsAtEitherEnd()
+	public void EachSwipeScreenKeepsItsPlaceAndStopsAtEitherEnd()
 	{
 		Start();
 		Do("on ScreenLevel", "swipe right");
 		Assert.Equal(0, SwipeControl.currentValue);
 		Do("swipe left", "swipe left", "swipe left");
+		Assert.Equal(2, SwipeControl.currentValue);
+		Do("off ScreenLevel", "on ScreenCharacter", "swipe left");
+		Assert.Equal(1, SwipeControl.currentValue);
+		Do("off ScreenCharacter", "on ScreenLevel");
 		Assert.Equal(2, SwipeControl.currentValue);
 	}
 
@@ -121,6 +125,14 @@ public class RuleTests : GameTest
 		Assert.Equal("125", TextOf("Money"));
 		Do("send AllScreen GiveLastChance", "send LastChance GiveOneLive money");
 		Assert.Equal(125, PlayerPrefs.GetInt("Money Count"));
+	}
+
+	[Fact]
+	public void CoinsFromAnAdAreKeptThroughAPaidRevive()
+	{
+		Start("Money Count", 100);
+		Do("on ScreenScore", "send AdManager ShowAdsButtonMoney", "send AdManager AcceptDiamond", "send AllScreen GiveLastChance", "send LastChance GiveOneLive money");
+		Assert.Equal(95, PlayerPrefs.GetInt("Money Count"));
 	}
 
 	[Theory]

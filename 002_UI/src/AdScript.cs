@@ -92,6 +92,7 @@ public class AdScript : MonoBehaviour,IRewardedVideoAdListener {
 		// The reward is 20 coins, so a stored 100 becomes 120.
 		finalMoneyCount = moneyCount + 20;
 		PlayerPrefs.SetInt ("Money Count", finalMoneyCount);
+		TapScore.moneyCount = finalMoneyCount;
 		// The label still shows the old count here. WaitAdsSeconds switches it to the new total
 		// about 0.85 s later, while the "Money" animation plays.
 		moneyText.text = moneyCount.ToString();

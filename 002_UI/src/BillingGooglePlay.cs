@@ -129,6 +129,7 @@ public class BillingGooglePlay : MonoBehaviour {
 				int count = PlayerPrefs.GetInt ("Money Count");
 				count = count + 1000;
 				PlayerPrefs.SetInt ("Money Count", count);
+				TapScore.moneyCount = count;
 			} else {
 				GameObject.Find ("tapScore").SendMessage ("OpenCharacter", purchaseName);
 				GameObject.Find ("ScreenCharacter").SendMessage ("CheckStatus");
