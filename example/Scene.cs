@@ -297,15 +297,15 @@ public static class Scene
 			setting.image = Picture(toggle + "Image", setting.gameObject);
 			setting.imageOff = Picture(toggle + "Off", setting.gameObject);
 		}
-		foreach (string lang in new[] { "en", "ru" })
+		all.langButton = new[] { "en", "ru" }.Select(lang =>
 		{
 			h button = Make<h>("Lang" + lang, settings);
 			button.gameObject.AddComponent<Button>().onClick.AddListener(() => all.SelectLanguage(lang));
 			button.selected = lang;
 			button.image = Picture("Lang" + lang + "Image", button.gameObject);
 			button.imageOff = Picture("Lang" + lang + "Selected", button.gameObject);
-		}
-		all.langButton = new[] { "en", "ru" }.Select(lang => named["Lang" + lang].GetComponent<h>()).ToArray();
+			return button;
+		}).ToArray();
 		HealthView hearts = Make<RawImage>("Hearts").gameObject.AddComponent<HealthView>();
 		hearts.imgHeart = Enumerable.Range(0, 4).Select(i => new Texture("Hearts" + (3 - i))).ToArray();
 		AudioFadeOut track = Make<AudioSource>("Track").gameObject.AddComponent<AudioFadeOut>();
