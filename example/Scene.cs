@@ -325,6 +325,18 @@ public static class Scene
 		for (int i = 0; i < parent.childCount; i++) yield return parent.GetChild(i);
 	}
 
+	// GoogleAPI asks for the connection on another thread at start. As on a phone, frames go on, 30 a
+	// second, until it has answered or for 3 seconds at most; then the user's actions begin, and a later
+	// answer is taken on the frame it comes in.
+	public static void Connect()
+	{
+		for (int i = 0; i < 90 && Host.Running(Get("GoogleAPI").GetComponent<GoogleAPI>()); i++)
+		{
+			System.Threading.Thread.Sleep(33);
+			Host.Frame();
+		}
+	}
+
 	// Does one line of the user's actions; returns what `show` prints, or null.
 	public static string Do(string line)
 	{

@@ -9,8 +9,15 @@ using Xunit;
 // Each test starts the example's scene anew: no objects, prefs or game statics left from another.
 public abstract class GameTest
 {
-	// Sets the saved prefs (an int or a string each, as "key", value, ...), builds the scene, runs the first frame.
+	// Opens the game, then runs frames until its connection check has answered, as the example's start does.
 	protected static void Start(params object[] prefs)
+	{
+		Open(prefs);
+		Scene.Connect();
+	}
+
+	// Sets the saved prefs (an int or a string each, as "key", value, ...), builds the scene, runs the first frame.
+	protected static void Open(params object[] prefs)
 	{
 		Host.Reset();
 		foreach (FieldInfo field in typeof(AllScreen).Assembly.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))

@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Threading.Tasks;
 using GooglePlayGames;
 using OnePF;
 using UnityEngine;
@@ -313,6 +317,40 @@ public class JobTests : GameTest
 		Assert.Equal(0, Flag(27));
 		Assert.Equal(new[] { 1, 2, 4 }, games.achievements.Keys.Select(k => k.Last() - '0').OrderBy(k => k));
 		Assert.Contains("Achievements: ", output.ToString());
+	}
+
+	[Fact]
+	public void ConnectionIsAskedWhileFramesGoOn()
+	{
+		// A page behind a slow network: it answers once the test lets it.
+		TcpListener page = new TcpListener(IPAddress.Loopback, 0);
+		page.Start();
+		SemaphoreSlim slow = new SemaphoreSlim(0);
+		Task.Run(() =>
+		{
+			using TcpClient client = page.AcceptTcpClient();
+			StreamReader request = new StreamReader(client.GetStream());
+			while (!string.IsNullOrEmpty(request.ReadLine())) { }
+			slow.Wait(3000);
+			client.GetStream().Write(System.Text.Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: 0\r\n\r\n"));
+		});
+		IWebProxy proxy = WebRequest.DefaultWebProxy;
+		WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)page.LocalEndpoint).Port);
+		try
+		{
+			Open();
+			Do("wait 0.5");
+			Assert.Equal(0, AllScreen.isConnect);
+			slow.Release();
+			Scene.Connect();
+			Assert.Equal(1, AllScreen.isConnect);
+			Assert.Equal(1, PlayerPrefs.GetInt("isConnect"));
+		}
+		finally
+		{
+			WebRequest.DefaultWebProxy = proxy;
+			page.Stop();
+		}
 	}
 
 	[Fact]

@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 using System.Net;
+using System.Collections;
 
 
 /// <summary>
@@ -22,7 +23,7 @@ public class GoogleAPI : MonoBehaviour {
 
 		// Activate must run before any Social call so that Social routes to Play Games.
 		GooglePlayGames.PlayGamesPlatform.Activate ();
-		TestConnection ();
+		StartCoroutine (TestConnection ());
 		Autorization ();
 		leaderboard = Social.CreateLeaderboard ();
 	}
@@ -75,8 +76,13 @@ public class GoogleAPI : MonoBehaviour {
 		}
 	}
 
-	void TestConnection(){
-		if (CheckForInternetConnection ()) {
+	IEnumerator TestConnection(){
+		// The page is asked on another thread, so frames go on while a slow network answers.
+		System.Threading.Tasks.Task<bool> check = System.Threading.Tasks.Task.Run (() => CheckForInternetConnection ());
+		while (!check.IsCompleted) {
+			yield return null;
+		}
+		if (check.Result) {
 			Debug.Log ("Соединение есть!");
 			isConnect = true;
 			// The result is saved as 1 or 0 before AllScreen is notified, in both branches.

@@ -7,6 +7,7 @@
 //   Press(key)           a key press seen by GetKeyDown in the next frame;
 //   Finger(down, c, x)   the finger goes down or up at screen x, over collider c (or none);
 //   Later(action, s)     runs action on a later frame, s seconds on (used by the service stand-ins);
+//   Running(mb)          whether a coroutine of mb is still going;
 //   prefsFile, LoadPrefs the text file that PlayerPrefs is read from and saved to;
 //   Values(animator), Mesh(graphic)  what an animator holds, and a graphic's last built vertices.
 using System;
@@ -75,6 +76,8 @@ namespace UnityEngine
 			yield return new WaitForSeconds(seconds);
 			action();
 		}
+
+		public static bool Running(MonoBehaviour owner) { return coroutines.Any(co => co.owner == owner && !co.done); }
 
 		public static void Wait(float seconds)
 		{
