@@ -169,6 +169,7 @@ public class SelectCharacter : MonoBehaviour
 	{
 		if (Input.GetMouseButtonDown(0))
 		{
+			startChar = null;
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit = new RaycastHit();
 			if (Physics.Raycast(ray, out hit, 20))
