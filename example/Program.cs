@@ -1,7 +1,7 @@
 // The start: dotnet run --project example -- PREFS_FILE < ACTIONS
 // Builds the scene, loads the PlayerPrefs file if it exists, runs frames of 1/30 s until the connection
-// check has answered (3 s at most), then does each line of standard input as the user would; at the end it writes
-// the PlayerPrefs file back.
+// check has answered (3 s at most), then does each line of standard input as the user would; at the
+// end it writes the PlayerPrefs file back.
 using System;
 using UnityEngine;
 
