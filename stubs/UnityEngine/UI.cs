@@ -1,7 +1,7 @@
 // Plain stand-in of Unity's UI (UnityEngine.UI) and events (UnityEngine.Events): only the members the
 // game calls. Graphic.SetVerticesDirty rebuilds the mesh at once, six vertices a character of a Text,
 // lets each BaseMeshEffect on the object modify it, and keeps it for Host.Mesh to read.
-// UnityEngine.UI.LetterSpacing is the game's own (002_UI) and is not defined here.
+// UnityEngine.UI.LetterSpacing is the game's own (src/UnityEngine/UI) and is not defined here.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.Events;
