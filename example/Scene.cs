@@ -175,7 +175,7 @@ public static class Scene
 		}
 		swipeLevel.AddComponent<SwipeSystem>().obj = swipeLevel.transform.Children().ToArray();
 
-		z place = Make<z>("PlaceScene");
+		SpawnControl place = Make<SpawnControl>("PlaceScene");
 		place.selectCharacter = select;
 		place.levelSpawnPoints = new Transform[3];
 		for (int i = 0; i < 3; i++)
@@ -299,7 +299,7 @@ public static class Scene
 		}
 		all.langButton = new[] { "en", "ru" }.Select(lang =>
 		{
-			h button = Make<h>("Lang" + lang, settings);
+			LanguageButton button = Make<LanguageButton>("Lang" + lang, settings);
 			button.gameObject.AddComponent<Button>().onClick.AddListener(() => all.SelectLanguage(lang));
 			button.selected = lang;
 			button.image = Picture("Lang" + lang + "Image", button.gameObject);

@@ -14,7 +14,7 @@ public class AllScreen : MonoBehaviour {
 	static public bool lastChangeNull;
 
 	public SelectLevel selectLevel;
-	public h[] langButton;
+	public LanguageButton[] langButton;
 
 	/// <summary>
 	/// Slots that SaveCharacterSelect never wrote come back empty (666).
@@ -32,7 +32,7 @@ public class AllScreen : MonoBehaviour {
 	void Start () {
 		selectLevel.LoadLevel();
 		GameObject.Find("PlaceScene").SendMessage("ReplaceSpawnPoints");
-		foreach (h button in langButton) button.SendMessage("LangSelected", PlayerPrefs.GetString("SelectLanguageId", "en"));
+		foreach (LanguageButton button in langButton) button.SendMessage("LangSelected", PlayerPrefs.GetString("SelectLanguageId", "en"));
 	}
 
 	/// <summary>
@@ -43,7 +43,7 @@ public class AllScreen : MonoBehaviour {
 		PlayerPrefs.SetString("SelectLanguageId", language);
 		Localization.thisLanguageManager.ChangeLanguage(language);
 		gameObject.SendMessage("SwitchLanguage");
-		foreach (h button in langButton) button.SendMessage("LangSelected", language);
+		foreach (LanguageButton button in langButton) button.SendMessage("LangSelected", language);
 	}
 
 	void testConnection () {
@@ -84,7 +84,7 @@ public class AllScreen : MonoBehaviour {
 	/// </summary>
 	void GiveLastChance () {
 		lastChanceCol++;
-		z.playGameTrigger = false;
+		SpawnControl.playGameTrigger = false;
 		TapScore.rayBlock = true;
 		((Button)GameObject.Find("PauseMenuButton").GetComponent(typeof(Button))).interactable = false;
 		GameObject.Find("MusicSource").SendMessage("fadeOut");

@@ -18,7 +18,7 @@ public class HealthEnemy : MonoBehaviour
 	/// </summary>
 	void HealthMinus (){
 		bool t = true;
-		if(gameOverAction==false && z.playGameTrigger==t){
+		if(gameOverAction==false && SpawnControl.playGameTrigger==t){
 			TapScore.livePlayer--;
 			mySource.clip = liveMinus; 
 			mySource.PlayOneShot(liveMinus);

@@ -97,8 +97,8 @@ public class LastChance : MonoBehaviour {
 	void StartGameAfterGameOver()
 	{
 		TapScore.rayBlock = false;
-		z.playGameTrigger = true;
-		z.allDestroy = true;
+		SpawnControl.playGameTrigger = true;
+		SpawnControl.allDestroy = true;
 		GameObject.Find("PlaceScene").SendMessage("StartSpawn");
 		GameObject.Find ("LastChance").SendMessage ("FadeOut");
 		((Button)GameObject.Find("PauseMenuButton").GetComponent (typeof(Button))).interactable = true;

@@ -19,9 +19,9 @@ public class Pause : MonoBehaviour {
     {
         // The resume branch is checked first; pausePhoneButton set by PauseOn keeps a single key
         // press from both pausing and resuming.
-        if ((Input.GetKeyDown(KeyCode.Escape)) && (pausePhoneButton == true) && (z.playGameTrigger == true) && (pauseScreen.interactable == true))
+        if ((Input.GetKeyDown(KeyCode.Escape)) && (pausePhoneButton == true) && (SpawnControl.playGameTrigger == true) && (pauseScreen.interactable == true))
 		    pauseButtonOff.onClick.Invoke();
-		else if ((Input.GetKeyDown(KeyCode.Escape)) && (pausePhoneButton == false) && (z.playGameTrigger == true) && (pausePhoneButtonOff == false) && (pauseButtonOn.interactable == true))
+		else if ((Input.GetKeyDown(KeyCode.Escape)) && (pausePhoneButton == false) && (SpawnControl.playGameTrigger == true) && (pausePhoneButtonOff == false) && (pauseButtonOn.interactable == true))
             pauseButtonOn.onClick.Invoke();
     }
 }

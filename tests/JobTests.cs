@@ -235,7 +235,7 @@ public class JobTests : GameTest
 		Do("send DefaultCharPerson(Clone) HealthMinus");
 		Assert.Equal("Hearts0", Get("Hearts").GetComponent<RawImage>().texture.name);
 		Assert.Equal(1, AllScreen.lastChanceCol);
-		Assert.False(z.playGameTrigger);
+		Assert.False(SpawnControl.playGameTrigger);
 		Assert.False(Animated("LastChance", "LCHidden"));
 		Assert.True(Active("LastChanceWindow"));
 	}
@@ -250,16 +250,16 @@ public class JobTests : GameTest
 		Assert.True(Active("HealthWithoutMoney"));
 		Do("send LastChance GiveOneLive money", "wait 0.5");
 		Assert.Equal(75, PlayerPrefs.GetInt("Money Count"));
-		Assert.True(z.playGameTrigger);
+		Assert.True(SpawnControl.playGameTrigger);
 		Assert.True(Get("PauseMenuButton").GetComponent<Button>().interactable);
 		Assert.False(Active("LastChanceWindow"));
 
 		Do("send AllScreen GiveLastChance", "wait 0.5", "send AdManager ShowAdsButtonHealth", "wait 0.4");
 		Assert.True(AllScreen.lastChangeNull);
 		Assert.Equal("3", TextOf("LastChanceTimer"));
-		Assert.False(z.playGameTrigger);
+		Assert.False(SpawnControl.playGameTrigger);
 		Do("wait 3");
-		Assert.True(z.playGameTrigger);
+		Assert.True(SpawnControl.playGameTrigger);
 		Assert.Equal(75, PlayerPrefs.GetInt("Money Count"));
 		Assert.True(Pause.pauseTrigger);
 	}

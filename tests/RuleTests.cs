@@ -180,7 +180,7 @@ public class RuleTests : GameTest
 		Do("send PlaceScene StartSpawn", "wait 1");
 		Do("send DefaultCharPerson(Clone) HealthMinus", "send DefaultCharPerson(Clone) HealthMinus", "send DefaultCharPerson(Clone) BlockPauseMenu", "key Escape");
 		Assert.False(Pause.pauseTrigger);
-		z.playGameTrigger = false;
+		SpawnControl.playGameTrigger = false;
 		Do("send DefaultCharPerson(Clone) HealthMinus");
 		Assert.Equal(1, TapScore.livePlayer);
 	}
@@ -198,7 +198,7 @@ public class RuleTests : GameTest
 	public void SpawningHoldsDuringPauseAndRunsOneLoop()
 	{
 		Start("firstSelectChar", 0);
-		Get("PlaceScene").GetComponent<z>().spawnTime = 0.5f;
+		Get("PlaceScene").GetComponent<SpawnControl>().spawnTime = 0.5f;
 		Do("send PlaceScene StartSpawn", "send PlaceScene StartSpawn", "wait 1.1");
 		Assert.Equal(2, NewClones());
 		Pause.pauseTrigger = true;

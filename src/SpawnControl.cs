@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// Play field: while play runs it spawns the chosen characters at the spawn points of the level in
 /// use.
 /// </summary>
-public class z : MonoBehaviour {
+public class SpawnControl : MonoBehaviour {
 
 	static public bool playGameTrigger;
 	static public bool allDestroy;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class h : MonoBehaviour {
+public class LanguageButton : MonoBehaviour {
     public Image image;
     public Image imageOff;
     public string selected;
