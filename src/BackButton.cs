@@ -15,10 +15,9 @@ public class BackButton : UnityEngine.MonoBehaviour
 	
 	public virtual new void Update()
 	{
-		var agreeYes = true;
 		// Escape is the device back key. It clicks only when both the button and its canvas group
 		// are interactable.
-		if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape) && backButton.interactable == agreeYes && interactableButton.interactable == agreeYes)
+		if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape) && backButton.interactable == true && interactableButton.interactable == true)
 		{
 			backButton.onClick.Invoke();
 		}

@@ -17,8 +17,7 @@ public class HealthEnemy : MonoBehaviour
 	/// AllScreen for a last chance.
 	/// </summary>
 	void HealthMinus (){
-		bool t = true;
-		if(gameOverAction==false && SpawnControl.playGameTrigger==t){
+		if(gameOverAction==false && SpawnControl.playGameTrigger==true){
 			TapScore.livePlayer--;
 			mySource.clip = liveMinus; 
 			mySource.PlayOneShot(liveMinus);

@@ -13,17 +13,15 @@ public class LanguageButton : MonoBehaviour {
     void LangSelected(string selectLang){
         if(selectLang == selected){
             imageOff.enabled = true;
-            int s = 1;
-            Color n = image.color;
-            n.a = s;
-            image.color = n;
+            Color color = image.color;
+            color.a = 1;
+            image.color = color;
         }
         else{
             imageOff.enabled = false;
-            float s = 0.6f;
-            Color n = image.color;
-            n.a = s;
-            image.color = n;
+            Color color = image.color;
+            color.a = 0.6f;
+            image.color = color;
         }
     }
 }

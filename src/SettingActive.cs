@@ -25,10 +25,8 @@ public class SettingActive : MonoBehaviour
         if (RuntimeServices.ToBool(selected))
         {
             ((Behaviour)imageOff).enabled = false;
-            // The int 1 becomes 1f, which is full opacity.
-            int alpha = 1;
             Color color = ((Graphic)image).color;
-            color.a = alpha;
+            color.a = 1;
             ((Graphic)image).color = color;
         }
         else
@@ -36,9 +34,8 @@ public class SettingActive : MonoBehaviour
             ((Behaviour)imageOff).enabled = true;
             // Switched-off settings keep the icon visible at 30% opacity, with the off image
             // shown.
-            float alpha = 0.3f;
             Color color = ((Graphic)image).color;
-            color.a = alpha;
+            color.a = 0.3f;
             ((Graphic)image).color = color;
         }
     }
