@@ -16,11 +16,11 @@ public class ScoreView : MonoBehaviour
 		// The button shows only above 100, so exactly 100 money keeps it hidden.
 		if (TapScore.moneyCount > 100)
 		{
-			(buttonOpenChar as GameObject).SetActive(true);
+			buttonOpenChar.SetActive(true);
 		}
 		else
 		{
-			(buttonOpenChar as GameObject).SetActive(false);
+			buttonOpenChar.SetActive(false);
 		}
 	}
 	

@@ -80,9 +80,9 @@ public class SelectCharacter : MonoBehaviour
 		int i = 0;
 		for (; i < massCharacter.Length; i++)
 		{
-			(this.massCharacter[i] as Transform).SendMessage("AvailabilityCheck");
+			this.massCharacter[i].SendMessage("AvailabilityCheck");
 		}
-		this.isOpenedText.text = (AllScreen.openMassChar + " / ") + (this.massCharacter as object[]).Length;
+		this.isOpenedText.text = (AllScreen.openMassChar + " / ") + this.massCharacter.Length;
 		// From here every character is checked again every 0.1 s for as long as this object lives.
 		while (true)
 		{
@@ -90,7 +90,7 @@ public class SelectCharacter : MonoBehaviour
 			i = 0;
 			for (; i < massCharacter.Length; i++)
 			{
-				(this.massCharacter[i] as Transform).SendMessage("AvailabilityCheck");
+				this.massCharacter[i].SendMessage("AvailabilityCheck");
 			}
 		}
 	}
@@ -107,7 +107,7 @@ public class SelectCharacter : MonoBehaviour
 			int i = 0;
 			for (; i < massCharacter.Length; i++)
 			{
-				(this.massCharacter[i] as Transform).SendMessage("AvailabilityCheck");
+				this.massCharacter[i].SendMessage("AvailabilityCheck");
 			}
 		}
 	}
@@ -134,12 +134,12 @@ public class SelectCharacter : MonoBehaviour
 		// accept stays off; an empty third slot means there is still room.
 		if (firstSelectChar == 666)
 		{
-			(this.acceptButton as UnityEngine.UI.Button).interactable = false;
+			this.acceptButton.interactable = false;
 			(GameObject.Find("HelpCharText").GetComponent(typeof(UnityEngine.UI.Text)) as UnityEngine.UI.Text).text = Localization.thisLanguageManager.GetTextValue("Characters.Help1");
 		}
 		else
 		{
-			(this.acceptButton as UnityEngine.UI.Button).interactable = true;
+			this.acceptButton.interactable = true;
 			if (thirdSelectChar == 666)
 			{
 				(GameObject.Find("HelpCharText").GetComponent(typeof(UnityEngine.UI.Text)) as UnityEngine.UI.Text).text = Localization.thisLanguageManager.GetTextValue("Characters.Help2");
@@ -150,13 +150,13 @@ public class SelectCharacter : MonoBehaviour
 			}
 		}
 		// The share button follows whether the character under view has its "Lock" child active.
-		if ((this.massCharacter[currentValueCharacter].transform.Find("Lock") as Component).gameObject.activeSelf)
+		if (this.massCharacter[currentValueCharacter].transform.Find("Lock").gameObject.activeSelf)
 		{
-			(this.shareButton as UnityEngine.UI.Button).interactable = false;
+			this.shareButton.interactable = false;
 		}
 		else
 		{
-			(this.shareButton as UnityEngine.UI.Button).interactable = true;
+			this.shareButton.interactable = true;
 		}
 	}
 	
@@ -176,11 +176,11 @@ public class SelectCharacter : MonoBehaviour
 			{
 				if (hit.collider.tag == "Unlock")
 				{
-					startChar = (hit.collider.gameObject as GameObject).transform.parent;
+					startChar = hit.collider.gameObject.transform.parent;
 				}
 				if (hit.collider.tag == "Lock")
 				{
-					startChar = (hit.collider.gameObject as GameObject).transform.parent;
+					startChar = hit.collider.gameObject.transform.parent;
 				}
 			}
 		}
@@ -192,7 +192,7 @@ public class SelectCharacter : MonoBehaviour
 			{
 				if (hit.collider.tag == "Unlock")
 				{
-					finishChar = (hit.collider.gameObject as GameObject).transform.parent;
+					finishChar = hit.collider.gameObject.transform.parent;
 					if (this.startChar == finishChar)
 					{
 						this.AddCollect(this.startChar);
@@ -200,7 +200,7 @@ public class SelectCharacter : MonoBehaviour
 				}
 				if (hit.collider.tag == "Lock")
 				{
-					finishChar = (hit.collider.gameObject as GameObject).transform.parent;
+					finishChar = hit.collider.gameObject.transform.parent;
 					if (this.startChar == finishChar)
 					{
 						// A locked character goes to billing only when isConnect is 1 and the
@@ -208,7 +208,7 @@ public class SelectCharacter : MonoBehaviour
 						// and otherwise nothing happens.
 						if (AllScreen.isConnect == 1 && Social.localUser.authenticated)
 						{
-							GameObject.Find("GoogleAPI").SendMessage("Billing", ((this.startChar.GetComponent(typeof(CharacterLock)) as CharacterLock).numberChar as object));
+							GameObject.Find("GoogleAPI").SendMessage("Billing", (this.startChar.GetComponent(typeof(CharacterLock)) as CharacterLock).numberChar);
 						}
 						else if (AllScreen.isConnect == 1 && !Social.localUser.authenticated)
 						{
@@ -225,7 +225,7 @@ public class SelectCharacter : MonoBehaviour
 		int i = 0;
 		for (; i < massCharacter.Length; i++)
 		{
-			(this.massCharacter[i] as Transform).SendMessage("AvailabilityCheck");
+			this.massCharacter[i].SendMessage("AvailabilityCheck");
 		}
 	}
 	
@@ -257,13 +257,13 @@ public class SelectCharacter : MonoBehaviour
 				int i = 0;
 				for (; i < this.massCharacter.Length; i++)
 				{
-					if ((this.massCharacter[i] as Transform) == charObj)
+					if (this.massCharacter[i] == charObj)
 					{
 						firstSelectCharIcon = i;
 						break;
 					}
 				}
-				(this.selectBox[0].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = ((charIcon.GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image) as UnityEngine.UI.Image).sprite;
+				(this.selectBox[0].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = (charIcon.GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite;
 				(this.cancelIcon[0].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).enabled = true;
 			}
 			else if (secondSelectChar == 666)
@@ -274,13 +274,13 @@ public class SelectCharacter : MonoBehaviour
 				int i = 0;
 				for (; i < this.massCharacter.Length; i++)
 				{
-					if ((this.massCharacter[i] as Transform) == charObj)
+					if (this.massCharacter[i] == charObj)
 					{
 						secondSelectCharIcon = i;
 						break;
 					}
 				}
-				(this.selectBox[1].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = ((charIcon.GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image) as UnityEngine.UI.Image).sprite;
+				(this.selectBox[1].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = (charIcon.GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite;
 				(this.cancelIcon[1].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).enabled = true;
 			}
 			else if (thirdSelectChar == 666)
@@ -291,13 +291,13 @@ public class SelectCharacter : MonoBehaviour
 				int i = 0;
 				for (; i < this.massCharacter.Length; i++)
 				{
-					if ((this.massCharacter[i] as Transform) == charObj)
+					if (this.massCharacter[i] == charObj)
 					{
 						thirdSelectCharIcon = i;
 						break;
 					}
 				}
-				(this.selectBox[2].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = ((charIcon.GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image) as UnityEngine.UI.Image).sprite;
+				(this.selectBox[2].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = (charIcon.GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite;
 				(this.cancelIcon[2].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).enabled = true;
 			}
 			else
@@ -320,9 +320,9 @@ public class SelectCharacter : MonoBehaviour
 		secondSelectChar = thirdSelectChar;
 		firstSelectCharIcon = secondSelectCharIcon;
 		secondSelectCharIcon = thirdSelectCharIcon;
-		(this.selectBox[0].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = (((this.selectBox[1].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image) as UnityEngine.UI.Image) as UnityEngine.UI.Image).sprite;
-		(this.selectBox[1].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = (((this.selectBox[2].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image) as UnityEngine.UI.Image) as UnityEngine.UI.Image).sprite;
-		(this.selectBox[2].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = (((this.collectBox.GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image) as UnityEngine.UI.Image) as UnityEngine.UI.Image).sprite;
+		(this.selectBox[0].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = (this.selectBox[1].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite;
+		(this.selectBox[1].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = (this.selectBox[2].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite;
+		(this.selectBox[2].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = (this.collectBox.GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite;
 		(this.cancelIcon[0].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).enabled = (this.cancelIcon[1].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).enabled;
 		(this.cancelIcon[1].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).enabled = (this.cancelIcon[2].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).enabled;
 		(this.cancelIcon[2].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).enabled = false;
@@ -339,8 +339,8 @@ public class SelectCharacter : MonoBehaviour
 	{
 		secondSelectChar = thirdSelectChar;
 		secondSelectCharIcon = thirdSelectCharIcon;
-		(this.selectBox[1].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = (((this.selectBox[2].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image) as UnityEngine.UI.Image) as UnityEngine.UI.Image).sprite;
-		(this.selectBox[2].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = (((this.collectBox.GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image) as UnityEngine.UI.Image) as UnityEngine.UI.Image).sprite;
+		(this.selectBox[1].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = (this.selectBox[2].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite;
+		(this.selectBox[2].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = (this.collectBox.GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite;
 		(this.cancelIcon[1].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).enabled = (this.cancelIcon[2].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).enabled;
 		(this.cancelIcon[2].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).enabled = false;
 		thirdSelectChar = 666;
@@ -353,7 +353,7 @@ public class SelectCharacter : MonoBehaviour
 	{
 		thirdSelectChar = 666;
 		thirdSelectCharIcon = 666;
-		(this.selectBox[2].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = (((this.collectBox.GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image) as UnityEngine.UI.Image) as UnityEngine.UI.Image).sprite;
+		(this.selectBox[2].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite = (this.collectBox.GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).sprite;
 		(this.cancelIcon[2].GetComponent(typeof(UnityEngine.UI.Image)) as UnityEngine.UI.Image).enabled = false;
 		this.mySource.clip = this.selectSound;
 		this.mySource.PlayOneShot(this.selectSound);

@@ -60,7 +60,7 @@ public class SelectLevel : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         for (int i = 0; i < Extensions.get_length(massLevel); i++)
         {
-            ((Component)massLevel[i]).SendMessage("AvailabilityCheck");
+            massLevel[i].SendMessage("AvailabilityCheck");
         }
         // Both locks are switched on while the blocks are checked and switched off again
         // afterwards, so each check runs with the locks active.
@@ -115,8 +115,8 @@ public class SelectLevel : MonoBehaviour
         // A levelHash value of 1 means the level is unlocked.
         if (RuntimeServices.EqualityOperator(CharacterList.levelHash[currentValueLevel], 1))
         {
-            ((Text)GameObject.Find("NameLevelCount").GetComponent(typeof(Text))).text = ((LevelLock)((Component)massLevel[currentValueLevel]).GetComponent(typeof(LevelLock))).nameCount;
-            ((Text)GameObject.Find("NameLevel").GetComponent(typeof(Text))).text = ((LevelLock)((Component)massLevel[currentValueLevel]).GetComponent(typeof(LevelLock))).nameLevel;
+            ((Text)GameObject.Find("NameLevelCount").GetComponent(typeof(Text))).text = ((LevelLock)massLevel[currentValueLevel].GetComponent(typeof(LevelLock))).nameCount;
+            ((Text)GameObject.Find("NameLevel").GetComponent(typeof(Text))).text = ((LevelLock)massLevel[currentValueLevel].GetComponent(typeof(LevelLock))).nameLevel;
             acceptButton.interactable = true;
             LockSecondLevel.SetActive(false);
             LockThirdLevel.SetActive(false);

@@ -24,19 +24,19 @@ public class SettingActive : MonoBehaviour
     {
         if (RuntimeServices.ToBool(selected))
         {
-            ((Behaviour)imageOff).enabled = false;
-            Color color = ((Graphic)image).color;
+            imageOff.enabled = false;
+            Color color = image.color;
             color.a = 1;
-            ((Graphic)image).color = color;
+            image.color = color;
         }
         else
         {
-            ((Behaviour)imageOff).enabled = true;
+            imageOff.enabled = true;
             // Switched-off settings keep the icon visible at 30% opacity, with the off image
             // shown.
-            Color color = ((Graphic)image).color;
+            Color color = image.color;
             color.a = 0.3f;
-            ((Graphic)image).color = color;
+            image.color = color;
         }
     }
 
