@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using BooOps = Boo.Lang.Runtime.RuntimeServices;
 using UnityScript.Lang;
 
 [global::System.Serializable]

@@ -2,7 +2,6 @@ using System;
 using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
-using BooOps = Boo.Lang.Runtime.RuntimeServices;
 using UnityScript.Lang;
 
 

@@ -2,7 +2,6 @@ using System;
 using Boo.Lang;
 using Boo.Lang.Runtime;
 using UnityEngine;
-using BooOps = Boo.Lang.Runtime.RuntimeServices;
 using UnityScript.Lang;
 
 
@@ -38,7 +37,7 @@ public class CharacterLock : UnityEngine.MonoBehaviour
 		// show a buy icon.
 		if (!isTrophy && !premium)
 		{
-			if (BooOps.EqualityOperator(CharacterList.tableHash[numberChar], 1))
+			if (RuntimeServices.EqualityOperator(CharacterList.tableHash[numberChar], 1))
 			{
 				Unlock.SetActive(true);
 				Lock.SetActive(false);
@@ -72,7 +71,7 @@ public class CharacterLock : UnityEngine.MonoBehaviour
 		}
 		else if (premium)
 		{
-			if (BooOps.EqualityOperator(CharacterList.tableHash[numberChar], 1))
+			if (RuntimeServices.EqualityOperator(CharacterList.tableHash[numberChar], 1))
 			{
 				Unlock.SetActive(true);
 				Lock.SetActive(false);
@@ -99,7 +98,7 @@ public class CharacterLock : UnityEngine.MonoBehaviour
 		}
 		else if (isTrophy)
 		{
-			if (BooOps.EqualityOperator(CharacterList.tableHash[numberChar], 1))
+			if (RuntimeServices.EqualityOperator(CharacterList.tableHash[numberChar], 1))
 			{
 				Unlock.SetActive(true);
 				Lock.SetActive(false);
