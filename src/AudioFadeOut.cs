@@ -16,12 +16,12 @@ public class AudioFadeOut : UnityEngine.MonoBehaviour
 	/// <summary>
 	/// Runs every frame until the volume reaches zero, then does nothing further.
 	/// </summary>
-	public virtual new void Update()
+	public virtual void Update()
 	{
 		fadeOut();
 	}
 	
-	public virtual new void fadeOut()
+	public virtual void fadeOut()
 	{
 		if (audioVolume <= 0)
 		{
@@ -35,7 +35,7 @@ public class AudioFadeOut : UnityEngine.MonoBehaviour
 		}
 	}
 	
-	public virtual new void Main()
+	public virtual void Main()
 	{
 		this.GetComponent<UnityEngine.AudioSource>().clip = track;
 		this.GetComponent<UnityEngine.AudioSource>().Play();

@@ -12,7 +12,7 @@ public class BackButton : UnityEngine.MonoBehaviour
 	public UnityEngine.CanvasGroup interactableButton;
 	public BackButton() {}
 	
-	public virtual new void Update()
+	public virtual void Update()
 	{
 		// Escape is the device back key. It clicks only when both the button and its canvas group
 		// are interactable.
@@ -22,7 +22,7 @@ public class BackButton : UnityEngine.MonoBehaviour
 		}
 	}
 	
-	public virtual new void Main()
+	public virtual void Main()
 	{
 	}
 }

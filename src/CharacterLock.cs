@@ -29,7 +29,7 @@ public class CharacterLock : UnityEngine.MonoBehaviour
 	/// Sets the lock, icon and hint text from the unlock table. An entry equal to 1 at numberChar
 	/// means unlocked.
 	/// </summary>
-	public virtual new void AvailabilityCheck()
+	public virtual void AvailabilityCheck()
 	{
 		nameChar = Localization.thisLanguageManager.GetTextValue(translateKey);
 		nameCollect = Localization.thisLanguageManager.GetTextValue(translateCollectKey);
@@ -115,7 +115,7 @@ public class CharacterLock : UnityEngine.MonoBehaviour
 		}
 	}
 	
-	public virtual new void Main()
+	public virtual void Main()
 	{
 	}
 }
