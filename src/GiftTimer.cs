@@ -21,7 +21,7 @@ public class GiftTimer : MonoBehaviour {
 	private TimeSpan difference;
 	private TimeSpan duration;
 	private TimeSpan itog;
-	private long temp;
+	private long savedDate;
 	
 	public void SaveGiftTime () {
 		// The time is stored as DateTime.ToBinary text, which keeps the DateTimeKind so FromBinary
@@ -35,10 +35,10 @@ public class GiftTimer : MonoBehaviour {
 	
 	public void LoadGiftTime () {
 		currentDate = System.DateTime.Now;
-		// With no saved date, TryParse leaves temp at 0, giving a very old oldDate, so the gift
+		// With no saved date, TryParse leaves savedDate at 0, giving a very old oldDate, so the gift
 		// shows as ready.
-		long.TryParse(PlayerPrefs.GetString("saveDateGift"), out temp);
-		oldDate = DateTime.FromBinary(temp);
+		long.TryParse(PlayerPrefs.GetString("saveDateGift"), out savedDate);
+		oldDate = DateTime.FromBinary(savedDate);
 		difference = currentDate.Subtract(oldDate);
 		
 		giftCounter = PlayerPrefs.GetInt("giftCounter");
