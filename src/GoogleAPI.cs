@@ -59,7 +59,7 @@ public class GoogleAPI : MonoBehaviour {
 			leaderboard.SetUserFilter (users);
 			leaderboard.LoadScores ((bool result) => {
 				if (result) {
-					long score = leaderboard.localUserScore.value;;
+					long score = leaderboard.localUserScore.value;
 					int scorePlayer = PlayerPrefs.GetInt ("High Score");
 					// The higher score wins. Local 500 against server 300 reports 500; local 200
 					// against server 300 stores 300 locally.
