@@ -11,7 +11,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// One test a job of DESIGN.md, through the example's scene and its input lines.
+// One test for each job of the game, through the example's scene and its input lines.
 public class JobTests : GameTest
 {
 	[Fact]
